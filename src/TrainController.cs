@@ -1987,7 +1987,7 @@ public class TrainController : MonoBehaviour
 			CameraWagonYellow.gameObject.SetActive(false);
 			this.GroundCamera.gameObject.SetActive(false);
 			FrontCamera.gameObject.SetActive(false);
-			CameraRegioPanter.gameObject.SetActive(true);
+			CameraRegioPanter.gameObject.SetActive(false);
 			// In subway mode the main camera stays off after hiding the cabs.
 			if(!Subway)CameraMain.gameObject.SetActive(true);
 
