@@ -68,7 +68,7 @@ public static class Scene
 		DistanceCull trees = new GameObject("Trees").AddComponent<DistanceCull>();
 		trees.Player = train.transform;
 		int n = 0;
-		foreach (Vector3 at in new[] { new Vector3(6, 0, 60), new Vector3(6, 0, 200), new Vector3(6, 0, 290), new Vector3(94, 0, 280) })
+		foreach (Vector3 at in new[] { new Vector3(6, 0, 60), new Vector3(6, 0, 290), new Vector3(94, 0, 10) })
 			Child(trees.gameObject, "Tree" + n++).transform.position = at;
 
 		GameObject houses = new GameObject("Houses");
@@ -154,11 +154,13 @@ public static class Scene
 			field.SetValue(train, model.transform);
 		}
 		train.AllCabs = Child(engine, "AllCabs").transform;
-		foreach (FieldInfo field in fields.Where(f => f.FieldType == typeof(Transform) && f.Name.StartsWith("Cab") && f.Name != "CabTextures"))
+		// The cabs and their cameras are leaves under AllCabs, where HideCabs finds them.
+		foreach (FieldInfo field in fields.Where(f => f.FieldType == typeof(Transform) && f.Name.StartsWith("Cab") && f.Name != "CabTextures"
+			|| f.FieldType == typeof(Camera) && f.Name.StartsWith("Camera") && f.Name != "CameraMain"))
 		{
 			GameObject cab = Child(train.AllCabs.gameObject, field.Name);
 			cab.SetActive(false);
-			field.SetValue(train, cab.transform);
+			field.SetValue(train, field.FieldType == typeof(Camera) ? (object)cab.AddComponent<Camera>() : cab.transform);
 		}
 		train.Engines = Enumerable.Range(0, 39).Select(i => Child(engine, "Engine" + i)).Select(model =>
 		{
@@ -195,6 +197,7 @@ public static class Scene
 			Fill(info);
 		}
 		Fill(train);
+		train.TrainTrundleSound.clip = new AudioClip { name = "Trundle" };
 		foreach (Camera camera in fields.Where(f => f.FieldType == typeof(Camera)).Select(f => (Camera)f.GetValue(train)).Concat(train.TrainCameras))
 			if (opposite || camera != train.CameraMain) camera.gameObject.SetActive(false);
 		return train;
