@@ -36,6 +36,8 @@ public abstract class Play
 		foreach (string command in commands) Host.Run(command);
 	}
 
+	protected void Press(string key, int times) { Do(Enumerable.Repeat("key " + key, times).ToArray()); }
+
 	protected static GameObject Find(string path) { return Host.Find(path); }
 
 	protected static bool Active(string path) { return Find(path).activeInHierarchy; }
