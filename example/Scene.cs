@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -23,11 +22,6 @@ public static class Scene
 	/// <summary>Where the engine stands along its track when the scene starts.</summary>
 	public const float StartDistance = 60f;
 
-	static readonly Dictionary<string, int> lengths = new Dictionary<string, int>
-	{
-		{ "Engines", 39 }, { "TrainAnimations", 42 }, { "StationTriggers", 4 }, { "CartTransforms", 6 }, { "Carts", 6 }
-	};
-
 	static readonly string[] trainParts = { "Engines", "StationTriggers", "CartTransforms" };
 
 	public static void Build(string level)
@@ -45,6 +39,7 @@ public static class Scene
 		sceneManager.Rain = rain;
 		Fill(sceneManager);
 		RenderSettings.skybox = sceneManager.dayMaterial;
+		RenderSettings.fog = true;
 		new GameObject("Terrain").AddComponent<Terrain>();
 
 		GameObject mainCamera = train.CameraMain.gameObject;
@@ -121,7 +116,6 @@ public static class Scene
 		train.IsOppositeTrain = opposite;
 		train.Rain = rain;
 		train.OppositeEngine = leader;
-		if (opposite) leader.OppositeEngine = train;
 		train.SplineCurvy = Walker(engine, track, StartDistance, speed);
 		engine.AddComponent<AudioSource>();
 		train.EngineNames = (string[])EngineNames.Clone();
@@ -220,7 +214,7 @@ public static class Scene
 
 	/// <summary>
 	/// Fills every object field left empty as the editor would: a new object named after the
-	/// field, under the component's object; arrays get three, or the length the scene uses.
+	/// field, under the component's object; arrays get three. The scene sets the other lengths.
 	/// The game's own scripts are wired by the scene itself.
 	/// </summary>
 	static void Fill(Component owner)
@@ -231,10 +225,8 @@ public static class Scene
 			if (field.GetValue(owner) != null) continue;
 			if (type.IsArray && Fillable(type.GetElementType()))
 			{
-				int length;
-				if (!lengths.TryGetValue(field.Name, out length)) length = 3;
-				Array items = Array.CreateInstance(type.GetElementType(), length);
-				for (int i = 0; i < length; i++) items.SetValue(Make(type.GetElementType(), field.Name + i, owner.gameObject), i);
+				Array items = Array.CreateInstance(type.GetElementType(), 3);
+				for (int i = 0; i < 3; i++) items.SetValue(Make(type.GetElementType(), field.Name + i, owner.gameObject), i);
 				field.SetValue(owner, items);
 			}
 			else if (Fillable(type)) field.SetValue(owner, Make(type, field.Name, owner.gameObject));

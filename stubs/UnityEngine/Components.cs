@@ -63,7 +63,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RenderingPath { UsePlayerSettings, VertexLit, Forward, DeferredLighting }
+	public enum RenderingPath { UsePlayerSettings, VertexLit, Forward }
 
 	public class Light : Behaviour { }
 

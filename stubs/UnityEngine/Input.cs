@@ -38,11 +38,11 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public enum KeyCode
 	{
-		None, Space, Escape, A, B, C, D, I, M, N, S, W, UpArrow, DownArrow, LeftArrow, RightArrow,
+		Space, Escape, A, B, C, D, I, M, N, S, W, UpArrow, DownArrow, LeftArrow, RightArrow,
 		LeftControl, RightControl, LeftAlt, RightAlt, Alpha0, Alpha1, Alpha2, Alpha3
 	}
 }

@@ -30,8 +30,6 @@ namespace UnityEngine
 			Time.time = 0f;
 			Time.frameCount = 0;
 			fixedTime = 0f;
-			RenderSettings.skybox = null;
-			RenderSettings.fog = true;
 		}
 
 		/// <summary>Sends Awake and OnEnable to the built scene, once all its fields are set.</summary>
