@@ -9,8 +9,15 @@ public class SplineWalkerDistance : MonoBehaviour
 	/// <summary>How far along the track the object stands.</summary>
 	public float Distance;
 
+	Vector3[] points;
+	float length;
+
 	void Start()
 	{
+		points = new Vector3[Track.childCount];
+		int n = 0;
+		foreach (Transform point in Track) points[n++] = point.position;
+		for (int i = 0; i < n; i++) length += Vector3.Distance(points[i], points[(i + 1) % n]);
 		Place();
 	}
 
@@ -22,11 +29,7 @@ public class SplineWalkerDistance : MonoBehaviour
 
 	void Place()
 	{
-		Vector3[] points = new Vector3[Track.childCount];
-		int n = 0;
-		foreach (Transform point in Track) points[n++] = point.position;
-		float length = 0f;
-		for (int i = 0; i < n; i++) length += Vector3.Distance(points[i], points[(i + 1) % n]);
+		int n = points.Length;
 		float left = (Distance % length + length) % length;
 		for (int i = 0; ; i = (i + 1) % n)
 		{
