@@ -20,6 +20,8 @@ public class SignalSwitcher : MonoBehaviour {
         // seconds.
         minWait = 10;
         maxWait = 20;
+        // Start begins the only wait; the flip that the first OnEnable asked for is dropped.
+        Switch = false;
         NewWaitTime();
         SetSwitch();
         

@@ -88,7 +88,7 @@ public class WorldTests : Play
 		Do("wait 0.07");
 		SignalSwitcher signal = Find("Signal").GetComponent<SignalSwitcher>();
 		bool green = Active("Signal/SignalGreen");
-		Assert.True(green && !Active("Signal/SignalRed"));
+		Assert.True(!green && Active("Signal/SignalRed"));
 		int swaps = 0;
 		for (int second = 0; second < 40; second++)
 		{
@@ -98,7 +98,7 @@ public class WorldTests : Play
 			if (Active("Signal/SignalGreen") != green) swaps++;
 			green = Active("Signal/SignalGreen");
 		}
-		Assert.InRange(swaps, 2, 8);
+		Assert.InRange(swaps, 2, 4);
 	}
 
 	[Fact]
