@@ -18,7 +18,7 @@ public class TrainInfo : MonoBehaviour
 		thisLanguageManager = LanguageManager.Instance;
 		Metric = true;
 		// Only the exact stored string "True" selects km/h. Any other stored string selects mph.
-		if (PlayerPrefs.GetString ("Metric") != null) {
+		if (PlayerPrefs.GetString ("Metric") != "") {
 			if (PlayerPrefs.GetString ("Metric") == "True") {
 				Metric = true;
 			} else {
@@ -31,6 +31,8 @@ public class TrainInfo : MonoBehaviour
 	
 	void  Update()
 	{
+		if(Input.GetKeyDown(KeyCode.I))
+			TrainInfoEnabled = !TrainInfoEnabled;
 	}
 	
 	public void OnGUI () 
@@ -39,8 +41,6 @@ public class TrainInfo : MonoBehaviour
 		int ButtonHeight = (Screen.height-20)/6;
 		// The spline speed is scaled by 6 and truncated toward zero. For example, 12.5 gives 75.
 		int Speed = (int)(SplineCurvy.Speed * 6f);
-		if(Input.GetKeyDown(KeyCode.I))
-			TrainInfoEnabled = !TrainInfoEnabled;
 		
 		// The label starts in kph. Only the mph branch below replaces it for a non-zero speed, so
 		// metric speeds keep this text.

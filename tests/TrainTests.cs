@@ -152,7 +152,7 @@ public class TrainTests : Play
 	[Fact]
 	public void TrainInfo_MilesStoppedAndNarrowLabels()
 	{
-		Load();
+		Load("City", "Metric False");
 		Do("wait 0.1");
 		Assert.NotNull(Drawn("Button", "EMD SD70M Speed 0 mph"));
 		Do("key D", "key D", "key D", "key D");
