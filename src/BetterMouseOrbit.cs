@@ -45,7 +45,7 @@ public class BetterMouseOrbit : MonoBehaviour
 		// Start from the current rotation so the first LateUpdate does not snap the camera.
 		Vector3 eulerAngles = base.transform.eulerAngles;
 		x = eulerAngles.y;
-		y = eulerAngles.x;
+		y = eulerAngles.x > 180f ? eulerAngles.x - 360f : eulerAngles.x;
 		// Keeps physics from rotating the camera while this script sets its rotation.
 		if (base.rigidbody != null)
 		{
