@@ -17,7 +17,7 @@ public class TrainInfo : MonoBehaviour
 	{
 		thisLanguageManager = LanguageManager.Instance;
 		Metric = true;
-		// Only the exact stored string "True" selects km/h. Any other stored string selects mph.
+		// No stored string keeps km/h. Of the stored strings, only the exact "True" selects km/h; any other selects mph.
 		if (PlayerPrefs.GetString ("Metric") != "") {
 			if (PlayerPrefs.GetString ("Metric") == "True") {
 				Metric = true;
